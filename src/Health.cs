@@ -148,6 +148,7 @@ public class Health : MonoBehaviour
 	
 	public void IncrementHealth(float Increment)
 	{
+		CurrentHealth = Mathf.Min(CurrentHealth + Increment, MaxHealth);
 	}
 	
 	public void DecrementHealth(float Decrement)

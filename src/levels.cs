@@ -18,10 +18,9 @@ public class levels : MonoBehaviour {
 	private float SH;
 	
 	void Start(){
-		// Both keys default to 0 when unset, so on a fresh install every level shows locked, level
-		// 1 included, because level 1 has no locked branch and is simply not drawn.
+		// levelCounter defaults to 1 when unset, so on a fresh install level 1 can be chosen.
 		currLevel =  PlayerPrefs.GetInt("currLevel");
-		levelCounter =  PlayerPrefs.GetInt("levelCounter");
+		levelCounter =  PlayerPrefs.GetInt("levelCounter", 1);
 		
 		// Width and height are cached once in Start, so a resolution change after Start is not
 		// reflected in the layout.
