@@ -35,7 +35,7 @@ static int Command (string[] w)
 		case "axis": Input.Axes[string.Join(" ", w[1..^1])] = Number(w[^1]); return -1;
 		case "hold": Input.Buttons.Add(w[1]); return -1;
 		case "release": Input.Buttons.Remove(w[1]); return -1;
-		case "touch": Input.Touches.Add(new Touch { position = new Vector2(Number(w[1]), Number(w[2])), phase = Enum.Parse<TouchPhase>(w[3]) }); return -1;
+		case "touch": Input.Touches.Add(new Touch { position = new Vector2(Number(w[1]), Number(w[2])), phase = Enum.Parse<TouchPhase>(w[3]), fingerId = w.Length > 4 ? int.Parse(w[4]) : 0 }); return -1;
 		case "click": GUI.Click = new Vector2(Number(w[1]), Number(w[2])); return -1;
 		case "run": return int.Parse(w[1]);
 		case "load":

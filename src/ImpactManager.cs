@@ -137,14 +137,13 @@ public class ImpactManager : MonoBehaviour
 					SetDamage(BulletMass, BulletSpeed, TargetCollider.gameObject); //SetDamage to assigned targets
 				}
 
-				// Enemy hits satisfy both this block and the one above, so SetDamage runs twice
-				// per enemy hit. Score increases by one per hit, not per kill.
+				// Enemy hits take their damage in the block above. Score increases by one per hit,
+				// not per kill.
 				if (TargetCollider.tag == "Enemy1" || TargetCollider.tag == "Enemy2" ||TargetCollider.tag == "Enemy3" || 
 					TargetCollider.tag == "Enemy4" || TargetCollider.tag == "Enemy5" || TargetCollider.tag == "Enemy6" || 
 					TargetCollider.tag == "Enemy7" || TargetCollider.tag == "Enemy8" )
 				{
 					
-					SetDamage(BulletMass, BulletSpeed, TargetCollider.gameObject); //SetDamage to assigned targets
 					score ++;
 					print ("Score........" +score);
 				}

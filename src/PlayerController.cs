@@ -41,6 +41,12 @@ public class PlayerController : MonoBehaviour
 	private bool mov_Forword_Check;
 	private bool mov_Right_Check;
 	private bool mov_Back_Check;
+	private int mov_Forword_Finger;
+	private int mov_Back_Finger;
+	private int mov_left_Finger;
+	private int mov_Right_Finger;
+	private int fire_Finger;
+	private int h_mov_Finger;
 	
 	void Start () 
 	{
@@ -67,8 +73,8 @@ public class PlayerController : MonoBehaviour
 		float Vertical = Input.GetAxis("Vertical");
 
 
-		 // A zone flag is set on a touch that begins inside it and cleared only by a touch that
-		 // ends inside it; a finger that slides out before lifting leaves the flag set.
+		 // A zone flag is set on a touch that begins inside it and cleared when that finger lifts or
+		 // its touch is cancelled, inside the zone or not.
 		 for (int i = 0; i < Input.touchCount; i++)
 		  {
 		      Vector2 ab = Input.GetTouch(i).position;
@@ -79,11 +85,12 @@ public class PlayerController : MonoBehaviour
 		              if (Input.GetTouch(i).phase == TouchPhase.Began)
 		              {
 		            	  mov_Forword_Check = true;
+		            	  mov_Forword_Finger = Input.GetTouch(i).fingerId;
 		              }
-		              if (Input.GetTouch(i).phase == TouchPhase.Ended)
-		              {
-		            	  mov_Forword_Check = false;
-		              }
+		      }
+		      if (Input.GetTouch(i).fingerId == mov_Forword_Finger && (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled))
+		      {
+		      	  mov_Forword_Check = false;
 		      }
 		   }
 		 for (int j = 0; j < Input.touchCount; j++)
@@ -94,11 +101,12 @@ public class PlayerController : MonoBehaviour
 		              if (Input.GetTouch(j).phase == TouchPhase.Began)
 		              {
 		            	  mov_Back_Check = true;
+		            	  mov_Back_Finger = Input.GetTouch(j).fingerId;
 		              }
-		              if (Input.GetTouch(j).phase == TouchPhase.Ended)
-		              {
-		            	  mov_Back_Check = false;
-		              }
+		      }
+		      if (Input.GetTouch(j).fingerId == mov_Back_Finger && (Input.GetTouch(j).phase == TouchPhase.Ended || Input.GetTouch(j).phase == TouchPhase.Canceled))
+		      {
+		      	  mov_Back_Check = false;
 		      }
 		   }
 		 for (int j = 0; j < Input.touchCount; j++)
@@ -109,11 +117,12 @@ public class PlayerController : MonoBehaviour
 		              if (Input.GetTouch(j).phase == TouchPhase.Began)
 		              {
 		            	  mov_left_Check = true;
+		            	  mov_left_Finger = Input.GetTouch(j).fingerId;
 		              }
-		              if (Input.GetTouch(j).phase == TouchPhase.Ended)
-		              {
-		            	  mov_left_Check = false;
-		              }
+		      }
+		      if (Input.GetTouch(j).fingerId == mov_left_Finger && (Input.GetTouch(j).phase == TouchPhase.Ended || Input.GetTouch(j).phase == TouchPhase.Canceled))
+		      {
+		      	  mov_left_Check = false;
 		      }
 		   }
 		 for (int j = 0; j < Input.touchCount; j++)
@@ -124,11 +133,12 @@ public class PlayerController : MonoBehaviour
 		              if (Input.GetTouch(j).phase == TouchPhase.Began)
 		              {
 		            	  mov_Right_Check = true;
+		            	  mov_Right_Finger = Input.GetTouch(j).fingerId;
 		              }
-		              if (Input.GetTouch(j).phase == TouchPhase.Ended)
-		              {
-		            	  mov_Right_Check = false;
-		              }
+		      }
+		      if (Input.GetTouch(j).fingerId == mov_Right_Finger && (Input.GetTouch(j).phase == TouchPhase.Ended || Input.GetTouch(j).phase == TouchPhase.Canceled))
+		      {
+		      	  mov_Right_Check = false;
 		      }
 		   }
 		 for (int j = 0; j < Input.touchCount; j++)
@@ -139,20 +149,20 @@ public class PlayerController : MonoBehaviour
 		              if (Input.GetTouch(j).phase == TouchPhase.Began)
 		              {
 		            	  fire_check = true;
+		            	  fire_Finger = Input.GetTouch(j).fingerId;
 		              }
-		              if (Input.GetTouch(j).phase == TouchPhase.Ended)
-		              {
-		            	  fire_check = false;
-		              }
+		      }
+		      if (Input.GetTouch(j).fingerId == fire_Finger && (Input.GetTouch(j).phase == TouchPhase.Ended || Input.GetTouch(j).phase == TouchPhase.Canceled))
+		      {
+		      	  fire_check = false;
 		      }
 		   }
 		
 		 for (int j = 0; j < Input.touchCount; j++)
 		  {
 		      Vector2 ab = Input.GetTouch(j).position;
-		      // Weapon zone is checked on every frame and every phase, so a held touch starts a
-		      // new change each frame.
-		      if ( (ab.x >=  SH * 0.05f) && (ab.x <=  SH * 0.25f) && (ab.y >= SH * 0.75f) && (ab.y <=  SH *0.95f) )
+		      // Weapon zone acts only on a touch that begins in it, so a held touch starts one change.
+		      if ( (ab.x >=  SH * 0.05f) && (ab.x <=  SH * 0.25f) && (ab.y >= SH * 0.75f) && (ab.y <=  SH *0.95f) && Input.GetTouch(j).phase == TouchPhase.Began )
 		      {
 		    	
 		    	  // Cycles only indices 4 → 5 → 6 → 4; any other index is left unchanged.
@@ -275,11 +285,12 @@ public class PlayerController : MonoBehaviour
 		              if (Input.GetTouch(i).phase == TouchPhase.Began)
 		              {
 		            	  h_mov_check = true;
+		            	  h_mov_Finger = Input.GetTouch(i).fingerId;
 		              }
-		              if (Input.GetTouch(i).phase == TouchPhase.Ended)
-		              {
-		            	  h_mov_check = false;
-		              }
+		      }
+		      if (Input.GetTouch(i).fingerId == h_mov_Finger && (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled))
+		      {
+		      	  h_mov_check = false;
 		      }
 		  }
 		

@@ -151,7 +151,8 @@ public class gui_Level : MonoBehaviour {
 				PlayerPrefs.Save();
 				Time.timeScale = 1;
 					gamestate = 0;
-				// Scene index is level + 1: level 2 loads scene 3, level 4 scene 5.
+				// Scene index is level + 1: level 2 loads scene 3, level 4 scene 5. Level 5 loads scene
+				// 2, as the level select does.
 				if(levelCounter <= 4){
 					currLevel ++;
 					PlayerPrefs.SetInt("currLevel", currLevel);
@@ -163,6 +164,7 @@ public class gui_Level : MonoBehaviour {
 			}else if(currLevel == 4){
 				Application.LoadLevel(5);
 			}else if(currLevel == 5){
+				Application.LoadLevel(2);
 			}
 
 				}

@@ -24,6 +24,7 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
+		public int fingerId;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

@@ -20,6 +20,16 @@ public class JobTests
 		Play.Touch(100, 250, TouchPhase.Began);
 		Play.Frames(9);
 		Assert.InRange(Scenes.Player.transform.position.z - walked.z, 1.9f, 2.2f);
+
+		// A finger that slides off the pad stops it when lifted, and so does a cancelled touch.
+		Play.Touch(300, 400, TouchPhase.Ended);
+		walked = Scenes.Player.transform.position;
+		Play.Frames(2);
+		Assert.Equal(walked.z, Scenes.Player.transform.position.z, 1);
+		Play.Touch(100, 250, TouchPhase.Began);
+		Play.Touch(100, 250, TouchPhase.Canceled);
+		Play.Frames(2);
+		Assert.Equal(walked.z + 0.2f, Scenes.Player.transform.position.z, 1);
 	}
 
 	[Fact]
@@ -38,13 +48,13 @@ public class JobTests
 	}
 
 	[Fact]
-	public void AShotHitsTheEnemyAheadTwiceScoresAndShowsTheBodyDecal ()
+	public void AShotHitsTheEnemyAheadOnceScoresAndShowsTheBodyDecal ()
 	{
 		Play.Load(2);
 		Health enemy = Play.Health("Enemy1");
 		ImpactManager impacts = Play.Impacts;
 		Play.Key(KeyCode.J);
-		Assert.Equal(100 - 2 * 600 / (21 * 20f), enemy.CurrentHealth, 3);
+		Assert.Equal(100 - 600 / (21 * 20f), enemy.CurrentHealth, 3);
 		Assert.Equal(1, ImpactManager.score);
 		Assert.Equal("Score: 1", Scenes.Hud.transform.FindChild("Score").guiText.text);
 		Assert.Equal(29, Play.Gun.CurrentAmmoInClip);
@@ -120,6 +130,14 @@ public class JobTests
 		Play.Frames(12);
 		Assert.Same(controller.WeaponsList[0], controller.MainWeaponGO);
 		Assert.Equal(1, ImpactManager.score);
+
+		// A finger held on the weapon pad changes the weapon once.
+		controller.CurrentWeaponIndex = 4;
+		Play.Touch(100, 600, TouchPhase.Began);
+		Play.Touch(100, 600, TouchPhase.Stationary);
+		Play.Touch(100, 600, TouchPhase.Stationary);
+		Play.Frames(12);
+		Assert.Same(controller.WeaponsList[5], controller.MainWeaponGO);
 	}
 
 	[Fact]
@@ -242,6 +260,16 @@ public class JobTests
 		Play.Click(900, 450);
 		Assert.Equal(2, PlayerPrefs.GetInt("currLevel"));
 		Assert.Equal(3, Application.loadedLevel);
+
+		// Next Level after level 4 opens level 5, which plays in scene 2.
+		PlayerPrefs.SetInt("currLevel", 4);
+		Engine.Load(5);
+		Play.Frames(1);
+		ImpactManager.score = 501;
+		Play.Frames(1);
+		Play.Click(900, 450);
+		Assert.Equal(5, PlayerPrefs.GetInt("currLevel"));
+		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
