@@ -77,10 +77,10 @@ public class PlayerController : MonoBehaviour
 		 // its touch is cancelled, inside the zone or not.
 		 for (int i = 0; i < Input.touchCount; i++)
 		  {
-		      Vector2 ab = Input.GetTouch(i).position;
+		      Vector2 TouchPosition = Input.GetTouch(i).position;
 		      // Forward pad: x 0.09–0.225 and y 0.3–0.45 of screen height, e.g. x 97–243 and y
 		      // 324–486 on a 1080-high screen.
-		      if ( (ab.x >=  SH * 0.09f) && (ab.x <=  SH * 0.225f) && (ab.y >= SH * 0.3f) && (ab.y <=  SH *0.45f) )
+		      if ( (TouchPosition.x >=  SH * 0.09f) && (TouchPosition.x <=  SH * 0.225f) && (TouchPosition.y >= SH * 0.3f) && (TouchPosition.y <=  SH *0.45f) )
 		      {
 		              if (Input.GetTouch(i).phase == TouchPhase.Began)
 		              {
@@ -95,8 +95,8 @@ public class PlayerController : MonoBehaviour
 		   }
 		 for (int j = 0; j < Input.touchCount; j++)
 		  {
-		      Vector2 ab = Input.GetTouch(j).position;
-		      if ( (ab.x >=  SH * 0.09f) && (ab.x <=  SH * 0.225f) && (ab.y >= SH * 0f) && (ab.y <=  SH *0.15f) )
+		      Vector2 TouchPosition = Input.GetTouch(j).position;
+		      if ( (TouchPosition.x >=  SH * 0.09f) && (TouchPosition.x <=  SH * 0.225f) && (TouchPosition.y >= SH * 0f) && (TouchPosition.y <=  SH *0.15f) )
 		      {
 		              if (Input.GetTouch(j).phase == TouchPhase.Began)
 		              {
@@ -111,8 +111,8 @@ public class PlayerController : MonoBehaviour
 		   }
 		 for (int j = 0; j < Input.touchCount; j++)
 		  {
-		      Vector2 ab = Input.GetTouch(j).position;
-		      if ( (ab.x >=  SH * 0.0f) && (ab.x <=  SH * 0.15f) && (ab.y >= SH * 0.15f) && (ab.y <=  SH *0.3f) )
+		      Vector2 TouchPosition = Input.GetTouch(j).position;
+		      if ( (TouchPosition.x >=  SH * 0.0f) && (TouchPosition.x <=  SH * 0.15f) && (TouchPosition.y >= SH * 0.15f) && (TouchPosition.y <=  SH *0.3f) )
 		      {
 		              if (Input.GetTouch(j).phase == TouchPhase.Began)
 		              {
@@ -127,8 +127,8 @@ public class PlayerController : MonoBehaviour
 		   }
 		 for (int j = 0; j < Input.touchCount; j++)
 		  {
-		      Vector2 ab = Input.GetTouch(j).position;
-		      if ( (ab.x >=  SH * 0.2f) && (ab.x <=  SH * 0.35f) && (ab.y >= SH * 0.15f) && (ab.y <=  SH *0.3f) )
+		      Vector2 TouchPosition = Input.GetTouch(j).position;
+		      if ( (TouchPosition.x >=  SH * 0.2f) && (TouchPosition.x <=  SH * 0.35f) && (TouchPosition.y >= SH * 0.15f) && (TouchPosition.y <=  SH *0.3f) )
 		      {
 		              if (Input.GetTouch(j).phase == TouchPhase.Began)
 		              {
@@ -143,8 +143,8 @@ public class PlayerController : MonoBehaviour
 		   }
 		 for (int j = 0; j < Input.touchCount; j++)
 		  {
-		      Vector2 ab = Input.GetTouch(j).position;
-		      if ( (ab.x >=  SH * 0.05f) && (ab.x <=  SH * 0.25f) && (ab.y >= SH * 0.5f) && (ab.y <=  SH *0.7f) )
+		      Vector2 TouchPosition = Input.GetTouch(j).position;
+		      if ( (TouchPosition.x >=  SH * 0.05f) && (TouchPosition.x <=  SH * 0.25f) && (TouchPosition.y >= SH * 0.5f) && (TouchPosition.y <=  SH *0.7f) )
 		      {
 		              if (Input.GetTouch(j).phase == TouchPhase.Began)
 		              {
@@ -160,9 +160,9 @@ public class PlayerController : MonoBehaviour
 		
 		 for (int j = 0; j < Input.touchCount; j++)
 		  {
-		      Vector2 ab = Input.GetTouch(j).position;
+		      Vector2 TouchPosition = Input.GetTouch(j).position;
 		      // Weapon zone acts only on a touch that begins in it, so a held touch starts one change.
-		      if ( (ab.x >=  SH * 0.05f) && (ab.x <=  SH * 0.25f) && (ab.y >= SH * 0.75f) && (ab.y <=  SH *0.95f) && Input.GetTouch(j).phase == TouchPhase.Began )
+		      if ( (TouchPosition.x >=  SH * 0.05f) && (TouchPosition.x <=  SH * 0.25f) && (TouchPosition.y >= SH * 0.75f) && (TouchPosition.y <=  SH *0.95f) && Input.GetTouch(j).phase == TouchPhase.Began )
 		      {
 		    	
 		    	  // Cycles only indices 4 → 5 → 6 → 4; any other index is left unchanged.
@@ -277,10 +277,10 @@ public class PlayerController : MonoBehaviour
 	
 		  for (int i = 0; i < Input.touchCount; i++)
 		  {
-		      Vector2 ab = Input.GetTouch(i).position;
+		      Vector2 TouchPosition = Input.GetTouch(i).position;
 		      // Look zone runs from 0.6 × height to the full width, so on a 1920×1080 screen it
 		      // spans x 648–1920.
-		      if ( (ab.x >=  SH * 0.6f) && (ab.x <=  SW *1.0f) && (ab.y >= SH * 0f) && (ab.y <=  SH *1.0f) )
+		      if ( (TouchPosition.x >=  SH * 0.6f) && (TouchPosition.x <=  SW *1.0f) && (TouchPosition.y >= SH * 0f) && (TouchPosition.y <=  SH *1.0f) )
 		      {
 		              if (Input.GetTouch(i).phase == TouchPhase.Began)
 		              {
