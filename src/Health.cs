@@ -109,11 +109,11 @@ public class Health : MonoBehaviour
 		}
 	}
 	
-	void DamageCalculator(float BulletImpulse, float BMHNSumm)
+	void DamageCalculator(float BulletImpulse, float BulletMassHardnessSum)
 	{
 		// Reduces to impulse × 1.5 / ((mass + hardness) × hardness); e.g. mass 1, speed 400, no
 		// armour: 400 × 1.5 / (21 × 20) ≈ 1.43.
-		CalculatedDamage = (BulletImpulse*2 / (2*BMHNSumm)) * 1.5f/Hardness;
+		CalculatedDamage = (BulletImpulse*2 / (2*BulletMassHardnessSum)) * 1.5f/Hardness;
 		
 		DecrementHealth(CalculatedDamage);
 	}
