@@ -68,8 +68,8 @@ public class SimpleGUI : MonoBehaviour {
 		ScoreTxt = transform.FindChild("Score").GetComponent<GUIText>();
 		bestTxt = transform.FindChild("best").GetComponent<GUIText>();
 		
-		// Crosshair side is 2.2% of screen width, e.g. 42.24 px on a 1920-wide screen; fonts are
-		// that size divided by 1.4.
+		// Crosshair side is CrossAimSize/50, 4.4% of screen width, e.g. 84.48 px on a 1920-wide
+		// screen; fonts are that size divided by 1.4.
 		CASize = CrossAimSize/50*Screen.width;
 		SizePixelX = Screen.width/100f;
 		SizePixelY = Screen.height/100f;
