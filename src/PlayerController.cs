@@ -88,7 +88,7 @@ public class PlayerController : MonoBehaviour
 		            	  mov_Forword_Finger = Input.GetTouch(i).fingerId;
 		              }
 		      }
-		      if (Input.GetTouch(i).fingerId == mov_Forword_Finger && (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled))
+		      if (FingerLifted(Input.GetTouch(i), mov_Forword_Finger))
 		      {
 		      	  mov_Forword_Check = false;
 		      }
@@ -104,7 +104,7 @@ public class PlayerController : MonoBehaviour
 		            	  mov_Back_Finger = Input.GetTouch(j).fingerId;
 		              }
 		      }
-		      if (Input.GetTouch(j).fingerId == mov_Back_Finger && (Input.GetTouch(j).phase == TouchPhase.Ended || Input.GetTouch(j).phase == TouchPhase.Canceled))
+		      if (FingerLifted(Input.GetTouch(j), mov_Back_Finger))
 		      {
 		      	  mov_Back_Check = false;
 		      }
@@ -120,7 +120,7 @@ public class PlayerController : MonoBehaviour
 		            	  mov_left_Finger = Input.GetTouch(j).fingerId;
 		              }
 		      }
-		      if (Input.GetTouch(j).fingerId == mov_left_Finger && (Input.GetTouch(j).phase == TouchPhase.Ended || Input.GetTouch(j).phase == TouchPhase.Canceled))
+		      if (FingerLifted(Input.GetTouch(j), mov_left_Finger))
 		      {
 		      	  mov_left_Check = false;
 		      }
@@ -136,7 +136,7 @@ public class PlayerController : MonoBehaviour
 		            	  mov_Right_Finger = Input.GetTouch(j).fingerId;
 		              }
 		      }
-		      if (Input.GetTouch(j).fingerId == mov_Right_Finger && (Input.GetTouch(j).phase == TouchPhase.Ended || Input.GetTouch(j).phase == TouchPhase.Canceled))
+		      if (FingerLifted(Input.GetTouch(j), mov_Right_Finger))
 		      {
 		      	  mov_Right_Check = false;
 		      }
@@ -152,7 +152,7 @@ public class PlayerController : MonoBehaviour
 		            	  fire_Finger = Input.GetTouch(j).fingerId;
 		              }
 		      }
-		      if (Input.GetTouch(j).fingerId == fire_Finger && (Input.GetTouch(j).phase == TouchPhase.Ended || Input.GetTouch(j).phase == TouchPhase.Canceled))
+		      if (FingerLifted(Input.GetTouch(j), fire_Finger))
 		      {
 		      	  fire_check = false;
 		      }
@@ -288,7 +288,7 @@ public class PlayerController : MonoBehaviour
 		            	  h_mov_Finger = Input.GetTouch(i).fingerId;
 		              }
 		      }
-		      if (Input.GetTouch(i).fingerId == h_mov_Finger && (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled))
+		      if (FingerLifted(Input.GetTouch(i), h_mov_Finger))
 		      {
 		      	  h_mov_check = false;
 		      }
@@ -408,6 +408,14 @@ public class PlayerController : MonoBehaviour
 		
 		WeaponAnimation.Rewind(MainWeaponSCRIPT.DropinAnimName);
 		WeaponAnimation.Play(MainWeaponSCRIPT.DropinAnimName, PlayMode.StopAll);
+	}
+	
+	/// <summary>
+	/// True when this touch is the pad's finger lifting or being cancelled, wherever it now is.
+	/// </summary>
+	bool FingerLifted(Touch PadTouch, int PadFinger)
+	{
+		return PadTouch.fingerId == PadFinger && (PadTouch.phase == TouchPhase.Ended || PadTouch.phase == TouchPhase.Canceled);
 	}
 	
 	void HideWeapons()
